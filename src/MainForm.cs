@@ -134,6 +134,7 @@ namespace npbdreader
 
             dataGridView1.DataSource = _ds;
             dataGridView1.DataMember = team.NAME;
+            dataGridView1.Columns["id"].Visible = false;
 
             foreach (DataGridViewComboBoxCell r in dataGridViewFilter.Rows[0].Cells)
             {
