@@ -46,7 +46,6 @@ namespace npbdreader
         private void SelectTableForm_Load(object sender, EventArgs e)
         {
             // 表示するときに、その時点の COLUMNS を一覧にする
-            checkedListBoxColumns.Items.Clear();
             checkedListBoxColumns.Items.AddRange(_columns.ToArray());
         }
     }

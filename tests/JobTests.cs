@@ -5,7 +5,6 @@ using System.Linq;
 using System.Reflection;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using npbdreader;
 using Xunit;
 
 // フォームはひとつずつ動かす
@@ -202,7 +201,7 @@ namespace npbdreader.Tests
                     File.ReadAllLines(Path.Combine(folder, "pteam.csv")));
                 Assert.Equal(new[] { "\"id\",\"守備位置\"", "1,\"投手\"", "2,\"捕手\"", "3,\"内野手\"", "4,\"外野手\"" },
                     File.ReadAllLines(Path.Combine(folder, "pcategory.csv")));
-                Assert.Equal(2, Directory.GetFiles(folder, "p*.csv").Length - 1);
+                Assert.Equal(3, Directory.GetFiles(folder).Length);
 
                 Assert.Equal(all.PLAYERS.Rows.Count, players.Count);
                 var teams = new[] { "広島東洋カープ", "読売ジャイアンツ", "阪神タイガース" }.ToList();
