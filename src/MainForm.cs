@@ -191,6 +191,20 @@ namespace npbdreader
 
         private void ReadAllData(bool bLocal = false)
         {
+            FolderBrowserDialog fbd = new FolderBrowserDialog();
+            if (bLocal)
+            {
+                fbd.Description = "ファイルのあるフォルダを指定してください。";
+                fbd.RootFolder = System.Environment.SpecialFolder.Desktop;
+                fbd.ShowNewFolderButton = true;
+                // Cancelling the folder dialog returns before the combo box and team list are
+                // cleared, so the loaded teams stay.
+                if (fbd.ShowDialog(this) != DialogResult.OK)
+                {
+                    return;
+                }
+            }
+
             comboBoxTeam.Items.Clear();
 
             _listTeam = null;
@@ -198,20 +212,6 @@ namespace npbdreader
             // The shared id counter is reset before any team loads, so ids restart for each full
             // reload.
             AutoincrementIdentify.Instance.Clear();
-
-            FolderBrowserDialog fbd = new FolderBrowserDialog();
-            if (bLocal)
-            {
-                fbd.Description = "ファイルのあるフォルダを指定してください。";
-                fbd.RootFolder = System.Environment.SpecialFolder.Desktop;
-                fbd.ShowNewFolderButton = true;
-                // Cancelling the folder dialog returns after the combo box and team list have
-                // already been cleared.
-                if (fbd.ShowDialog(this) != DialogResult.OK)
-                {
-                    return;
-                }
-            }
 
             Settings.LoadFromXmlFile();
 
@@ -325,6 +325,7 @@ namespace npbdreader
                         _listTeam[0].SaveDBCSV(fbd.SelectedPath, setindex, new List<int>(){0} );
                     }
                 }
+                frm.Dispose();
             }
         }
         private void Menu_Exit_Click(object sender, EventArgs e)

@@ -109,10 +109,10 @@ namespace npbdreader
             DataRow row = Rows[index];
             foreach (DataColumn column in this.Columns)
             {
-                if (column.DataType == Type.GetType("System.DateTime"))
+                // A DBNull date cell, which LoadLocal leaves behind when a date fails to parse,
+                // is written as an empty string by the else branch.
+                if (column.DataType == Type.GetType("System.DateTime") && !row.IsNull(column))
                 {
-                    // Throws when the date cell is DBNull, which LoadLocal leaves behind when a
-                    // date fails to parse.
                     DateTime dateTimeValue = (DateTime)row[column.ColumnName];
                     listValues.Add(dateTimeValue.ToString("yyyy/MM/dd"));
                 }

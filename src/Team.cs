@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 using System.Data;
+using System.Linq;
 using System.Collections.Generic;
 
 using System.Windows.Forms;
@@ -109,9 +110,9 @@ namespace npbdreader
                     HtmlNodeCollection HTMLTables = rootNode.SelectNodes("//table[@class=\"rosterlisttbl\"]");
                     // Section headings and tables are paired by position, so the table is read
                     // only when the counts match. If they differ, nothing is read but true is
-                    // still returned. SelectNodes returns null when no tables exist, which makes
-                    // Count throw.
-                    if (HTMLTables.Count == listClassNames.Count)
+                    // still returned. SelectNodes returns null when no tables exist, and then
+                    // nothing is read.
+                    if (HTMLTables != null && HTMLTables.Count == listClassNames.Count)
                     {
                         List<string> columnNames = Player.ColumnTexts();
                         for (int i = 0; i < HTMLTables.Count; i++)
@@ -121,8 +122,9 @@ namespace npbdreader
                             string strCategory = string.Empty;
 
                             // Head rows set the position category used by the player rows after
-                            // them, until the next head row.
-                            foreach (HtmlNode nodeRow in HTMLTable.SelectNodes("tr[@class=\"rosterMainHead\" or @class=\"rosterPlayer\"]"))
+                            // them, until the next head row. A table with no such direct child
+                            // rows gives null, and is read as empty.
+                            foreach (HtmlNode nodeRow in HTMLTable.SelectNodes("tr[@class=\"rosterMainHead\" or @class=\"rosterPlayer\"]") ?? Enumerable.Empty<HtmlNode>())
                             {
                                 if (nodeRow.Attributes["class"].Value.Equals("rosterMainHead"))
                                 {
@@ -403,10 +405,11 @@ namespace npbdreader
                             {
                                 string title = listTexts[col];
 
-                                // Quotes are doubled for the filter expression. Since the value
+                                // Quotes are doubled for the filter expression, and a DBNull cell,
+                                // such as an empty date, is matched with IS NULL. Since the value
                                 // came from this table, the first match always exists. Its 1-based
                                 // position is written, for example 3 for the third distinct value.
-                                DataRow[] selectedRows = listTables[index].Select(string.Format("{0} = '{1}'", title, value.Replace("'", "''")));
+                                DataRow[] selectedRows = listTables[index].Select(rowData.IsNull(col) ? title + " IS NULL" : string.Format("{0} = '{1}'", title, value.Replace("'", "''")));
                                 int selectedRowIndex = listTables[index].Rows.IndexOf(selectedRows[0]);
                                 strPlayer += (1 + selectedRowIndex).ToString();
                             }

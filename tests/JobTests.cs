@@ -91,6 +91,19 @@ namespace npbdreader.Tests
         {
             using (var form = LoadedForm())
             {
+                // ファイルから取得 のフォルダ選択を取り消しても、読み込んだチームで絞り込める
+                var timer = new Timer() { Interval = 500 };
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList())
+                    {
+                        timer.Stop();
+                        f.DialogResult = DialogResult.Cancel;
+                    }
+                };
+                timer.Start();
+                Get<ToolStripMenuItem>(form, "MenuItem_FileLoad").PerformClick();
+
                 var filter = Get<DataGridView>(form, "dataGridViewFilter");
                 filter.Rows[0].Cells["守備位置"].Value = "投手";
                 filter.Rows[0].Cells["投"].Value = "右";
@@ -143,6 +156,34 @@ namespace npbdreader.Tests
             }
 
             Assert.False(new Team("読売ジャイアンツ", "rst_g.html").LoadLocal(folder));
+
+            // 生年月日が空の行も、読み込んで保存し直せる
+            string path = Path.Combine(folder, "広島東洋カープ.csv");
+            File.WriteAllText(path, File.ReadAllText(path).Replace("\t1995/04/12\t", "\t\t"));
+            Assert.True(loaded.LoadLocal(folder));
+            Assert.Equal("", loaded.PLAYERS.Data(0)[6]);
+            Assert.True(loaded.SaveCSV(folder));
+            Assert.Equal(team.PLAYERS.Rows.Count + 1, File.ReadAllLines(path).Length);
+        }
+
+        [Fact]
+        public void LoadWeb_PageWithoutDirectRosterRows_GivesNoRows()
+        {
+            string folder = TempFolder();
+            var pages = new[]
+            {
+                "<div class=\"rosterSub\">■支配下選手</div>",
+                "<div class=\"rosterSub\">■支配下選手</div><table class=\"rosterlisttbl\"><tbody>"
+                    + "<tr class=\"rosterPlayer\"><td>19</td><td>菅原 智也</td><td>1993.10.11</td><td>186</td></tr></tbody></table>",
+            };
+            for (int i = 0; i < pages.Length; i++)
+            {
+                string path = Path.Combine(folder, i + ".html");
+                File.WriteAllText(path, "<html><body><div class=\"contents\">" + pages[i] + "</div></body></html>");
+                var team = new Team("読売ジャイアンツ", path);
+                Assert.True(team.LoadWeb());
+                Assert.Equal(0, team.PLAYERS.Rows.Count);
+            }
         }
 
         [Fact]
@@ -219,6 +260,15 @@ namespace npbdreader.Tests
                 players = SaveDB(all, plain);
                 Assert.Equal(new[] { "players.csv" }, Directory.GetFiles(plain).Select(Path.GetFileName));
                 Assert.StartsWith("1,\"広島東洋カープ\",\"支配下選手\",\"投手\"", players[0]);
+
+                // ファイルから取得 で生年月日が空になった選手も、生年月日の表に分けて保存できる
+                string csv = TempFolder();
+                all.SaveCSV(csv);
+                string path = Path.Combine(csv, ALL + ".csv");
+                File.WriteAllText(path, File.ReadAllText(path).Replace("\t1995/04/12\t", "\t\t"));
+                var loaded = new Team(ALL, "");
+                Assert.True(loaded.LoadLocal(csv));
+                Assert.Equal(loaded.PLAYERS.Rows.Count, SaveDB(loaded, TempFolder(), "生年月日").Count);
             }
         }
     }
