@@ -97,10 +97,10 @@ namespace npbdreader
                 {
                     // EditedFormattedValue also sees a choice that has not been committed yet.
                     // Single quotes are doubled so the value is a valid RowFilter string literal.
-                    var 검색어 = (row.Cells[i] as DataGridViewComboBoxCell).EditedFormattedValue.ToString();
-                    if (!String.IsNullOrEmpty(검색어))
+                    var searchWord = (row.Cells[i] as DataGridViewComboBoxCell).EditedFormattedValue.ToString();
+                    if (!String.IsNullOrEmpty(searchWord))
                     {
-                        filters.Add(string.Format("{0} = '{1}'", columnTexts[i], 검색어.Replace("'", "''")));;
+                        filters.Add(string.Format("{0} = '{1}'", columnTexts[i], searchWord.Replace("'", "''")));
                     }
                 }
             }
@@ -389,7 +389,6 @@ namespace npbdreader
 
         private void dataGridViewFilter_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {         
-            var dgv = (DataGridView)sender;
             if( e.Control is DataGridViewComboBoxEditingControl)
             {
                 var combo = (DataGridViewComboBoxEditingControl)e.Control;
@@ -403,7 +402,6 @@ namespace npbdreader
         private void dataGridViewFilter_DropDownClosed(object sender, EventArgs e)
         {
             var editor = (DataGridViewComboBoxEditingControl)sender;
-            var dgv = editor.EditingControlDataGridView;
             // Marking the cell dirty and ending the edit commits the picked value at once;
             // otherwise it would only commit when focus leaves the cell. BeginEdit then reopens
             // the editor so the cell stays active.
