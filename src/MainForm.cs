@@ -44,8 +44,8 @@ namespace npbdreader
 
             // "id" is hidden in both grids, so visible columns keep the same indexes and widths
             // can be copied by index.
-            dataGridViewFilter.Columns["id"].Visible = false;
-            dataGridView1.Columns["id"].Visible = false;
+            dataGridViewFilter.Columns[Player.COLUMN_IDENTIFY_NAME].Visible = false;
+            dataGridView1.Columns[Player.COLUMN_IDENTIFY_NAME].Visible = false;
         }
 
         public void InitializeFilterGridView(Team team)
@@ -120,8 +120,8 @@ namespace npbdreader
 
             dataGridView1.DataSource = dv;
 
-            dataGridViewFilter.Columns["id"].Visible = false;
-            dataGridView1.Columns["id"].Visible = false;
+            dataGridViewFilter.Columns[Player.COLUMN_IDENTIFY_NAME].Visible = false;
+            dataGridView1.Columns[Player.COLUMN_IDENTIFY_NAME].Visible = false;
         }
 
         public void ClearFilter()
@@ -134,7 +134,7 @@ namespace npbdreader
 
             dataGridView1.DataSource = _ds;
             dataGridView1.DataMember = team.NAME;
-            dataGridView1.Columns["id"].Visible = false;
+            dataGridView1.Columns[Player.COLUMN_IDENTIFY_NAME].Visible = false;
 
             foreach (DataGridViewComboBoxCell r in dataGridViewFilter.Rows[0].Cells)
             {
@@ -302,7 +302,7 @@ namespace npbdreader
             {
                 SelectTableForm frm = new SelectTableForm();
                 frm.COLUMNS = Player.ColumnTexts();
-                frm.COLUMNS.Remove("id");
+                frm.COLUMNS.Remove(Player.COLUMN_IDENTIFY_NAME);
 
                 if (frm.ShowDialog() == DialogResult.OK)
                 {
@@ -322,7 +322,7 @@ namespace npbdreader
                             setindex[i] = setindex[i] + 1;
                         }
 
-                        _listTeam[0].SaveDBCSV(fbd.SelectedPath, setindex, new List<int>(){0} );
+                        _listTeam[0].SaveDBCSV(fbd.SelectedPath, setindex, new List<int>(){ Player.COLUMN_IDENTIFY_INDEX } );
                     }
                 }
                 frm.Dispose();

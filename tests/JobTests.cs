@@ -133,7 +133,7 @@ namespace npbdreader.Tests
                 form.ClearFilter();
                 var grid = Get<DataGridView>(form, "dataGridView1");
                 Assert.Equal(6, grid.Rows.Count);
-                Assert.False(grid.Columns["id"].Visible);
+                Assert.False(grid.Columns[Player.COLUMN_IDENTIFY_NAME].Visible);
             }
         }
 
@@ -208,7 +208,7 @@ namespace npbdreader.Tests
         {
             SelectTableForm frm = new SelectTableForm();
             frm.COLUMNS = Player.ColumnTexts();
-            frm.COLUMNS.Remove("id");
+            frm.COLUMNS.Remove(Player.COLUMN_IDENTIFY_NAME);
             frm.Shown += (s, e) =>
             {
                 var list = Get<CheckedListBox>(frm, "checkedListBoxColumns");
@@ -225,7 +225,7 @@ namespace npbdreader.Tests
             {
                 setindex[i] = setindex[i] + 1;
             }
-            Assert.True(all.SaveDBCSV(folder, setindex, new List<int>() { 0 }));
+            Assert.True(all.SaveDBCSV(folder, setindex, new List<int>() { Player.COLUMN_IDENTIFY_INDEX }));
             return File.ReadAllLines(Path.Combine(folder, "players.csv")).Skip(1).ToList();
         }
 
