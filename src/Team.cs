@@ -139,7 +139,7 @@ namespace npbdreader
                                     HtmlNodeCollection nodeDatas = nodeRow.SelectNodes("th|td");
                                     DateTime birthDt;
                                     // Rows with too few cells or a birth date not in yyyy.MM.dd
-                                    // form, such as 1990.04.01, are skipped.
+                                    // form, such as 1990/04/01, are skipped.
                                     if (nodeDatas != null && nodeDatas.Count > 3
                                         && DateTime.TryParseExact(nodeDatas[2].InnerText, "yyyy.MM.dd", DateTimeFormatInfo.InvariantInfo, DateTimeStyles.None, out birthDt))
                                     {
